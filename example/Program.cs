@@ -87,7 +87,7 @@ public static class Program
 	static void Show()
 	{
 		Console.WriteLine("level " + Engine.levels[Application.loadedLevel]);
-		foreach (var o in Engine.objects.Where(o => o.active).OrderBy(o => o.stamp))
+		foreach (var o in Engine.Active())
 		{
 			var text = o.GetComponent<Text>();
 			var image = o.GetComponent<Image>();

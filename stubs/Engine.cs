@@ -135,7 +135,7 @@ namespace UnityEngine
 			return System.Convert.ChangeType(s, type, CultureInfo.InvariantCulture);
 		}
 
-		public static GameObject Find(string name) => Engine.objects.Where(o => o.name == name && o.active).OrderBy(o => o.stamp).FirstOrDefault();
+		public static GameObject Find(string name) => Engine.Active().FirstOrDefault(o => o.name == name);
 	}
 
 	public class Transform : Component
@@ -264,7 +264,9 @@ namespace UnityEngine
 			foreach (var c in Children(o).Where(c => c.activeSelf))
 				Activate(c);
 		}
-		static List<GameObject> Children(GameObject o) => objects.Where(c => c.transform.parent == o.transform).ToList();
+		// The objects active in the hierarchy, in the order they became active.
+		internal static IEnumerable<GameObject> Active() => objects.Where(o => o.active).OrderBy(o => o.stamp);
+		static List<GameObject> Children(GameObject o) => objects.Where(c => ReferenceEquals(c.transform.parent, o.transform)).ToList();
 
 		internal static void Remove(GameObject o)
 		{
@@ -285,7 +287,7 @@ namespace UnityEngine
 			foreach (var o in objects.ToList())
 				Remove(o);
 			destroys.Clear();
-			PlayerPrefs.keys.Clear();
+			PlayerPrefs.DeleteAll();
 			time = Time.realtimeSinceStartup = 0;
 			quit = false;
 		}
