@@ -130,6 +130,8 @@ public static class Scenes
 		shooting.speed = 2500;
 		shooting.destroyTime = 2;
 		shooting.SetMissilesTarget(car);
+		shooting.Sounds = Add<SoundManager>("Audio");
+		shooting.Sounds.Wrong = Named<AudioClip>("wrong")[0];
 		Add<FlyDemo>("Helicopter").Height = 5;
 	}
 

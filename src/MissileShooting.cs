@@ -7,7 +7,7 @@ public class MissileShooting : MonoBehaviour {
 	public float speed;
 	public int destroyTime;
 
-	SoundManager Sounds;
+	public SoundManager Sounds;
 	int TotalMissiles = 0; 
 	int Shooted=0;
 	GameObject ShootedMissile;

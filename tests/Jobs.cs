@@ -229,6 +229,7 @@ public class Jobs
 		Run("move Car0 50", "click Missiles ShootMissile", "click Missiles ShootMissile");
 		Assert.Equal(1, Count("Missile(Clone)"));
 		Assert.Equal(9, PlayerPrefs.GetInt("missile"));
+		Assert.Contains("play wrong", output.ToString());
 		Assert.True(Z("Missile(Clone)") > 50);
 		Run("wait 1", "click Missiles ShootMissile");
 		Assert.Equal(2, Count("Missile(Clone)"));
