@@ -15,7 +15,7 @@ public class SoundManager : MonoBehaviour {
 	public AudioClip Button;
 	public AudioClip Wrong;
 	public AudioClip Popup;
-	AudioSource BackgroundMusci;
+	AudioSource BackgroundMusic;
 
 
 	public void PlaySound(Sounds Clip)
