@@ -47,9 +47,9 @@ public class Spawner : MonoBehaviour {
             zPositionObject = GameObject.Find(zPositionObjectName).transform;
         }
 		// Spawning waits for onStartWaitTime so the player car exists before targeting it.
-		StartCoroutine ("genrateObject");
+		StartCoroutine ("generateObject");
 	}
-	IEnumerator genrateObject () 
+	IEnumerator generateObject () 
 	{
 		yield return new WaitForSeconds (waitTime);
 		if (isCoins) {
@@ -70,6 +70,6 @@ public class Spawner : MonoBehaviour {
 			}
 		}
 		// Restarting itself makes an endless spawn loop with waitTime between spawns.
-		StartCoroutine ("genrateObject");
+		StartCoroutine ("generateObject");
 	}
 }
