@@ -17,7 +17,7 @@ public class FlyDemo : MonoBehaviour {
 	{
 		time += Time.deltaTime;
 		// Oscillates in local z between -Height and +Height; a larger Speed slows the cycle.
-		float distX = Mathf.Cos(time/Speed);
-		t.localPosition = new Vector3(0,0,distX*Height);
+		float distZ = Mathf.Cos(time/Speed);
+		t.localPosition = new Vector3(0,0,distZ*Height);
 	}
 }
