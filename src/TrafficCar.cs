@@ -4,7 +4,7 @@ public class TrafficCar : MonoBehaviour {
 
 	float speed=5f;
 	int bonus=10;
-	Vector3 myPos;
+	Vector3 velocity;
 	int bullet=3;
 	public GameObject smoke;
 	bool hitted=false;
@@ -13,7 +13,7 @@ public class TrafficCar : MonoBehaviour {
 	{
 		// Local forward motion at 5 units/s; TwoWay rotates 180 degrees so oncoming cars move the
 		// other way.
-		myPos.z = speed;
+		velocity.z = speed;
 		if (Application.platform != RuntimePlatform.Android)
 		    print (bonus);
 	}
@@ -25,7 +25,7 @@ public class TrafficCar : MonoBehaviour {
 	void LateUpdate () 
 	{
 		if (!hitted) {
-			transform.Translate (myPos * Time.deltaTime);
+			transform.Translate (velocity * Time.deltaTime);
 		}
 	}
 
