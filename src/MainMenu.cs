@@ -12,8 +12,7 @@ public class MainMenu : MonoBehaviour
 
 	private bool dataCleared=false;
 	void Start () {
-		// A negative timeout keeps the screen awake for the whole session.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		// Restores normal time in case the previous scene left the game paused.
 		Time.timeScale = 1;
 

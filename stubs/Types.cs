@@ -59,6 +59,11 @@ namespace UnityEngine
 		public static int sleepTimeout;
 	}
 
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+	}
+
 	public enum KeyCode { Escape }
 
 	public enum RuntimePlatform { Android, LinuxPlayer }
