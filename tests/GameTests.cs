@@ -7,12 +7,12 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The jobs of shared/JOBS.md, through the scenes and commands of the example host.
-public class Jobs
+// What the game does, through the scenes and commands of the example host.
+public class GameTests
 {
 	readonly StringWriter output = new StringWriter();
 
-	public Jobs()
+	public GameTests()
 	{
 		Engine.Reset();
 		Console.SetOut(output);
