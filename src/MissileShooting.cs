@@ -41,7 +41,7 @@ public class MissileShooting : MonoBehaviour {
 			Timing = 1;
 			MissileFired = true;
 			// spawn must be set through SetMissilesTarget first or this dereferences null.
-			ShootedMissile = Instantiate(MissilePrefab, spawn.position, Quaternion.identity) as GameObject;
+			ShootedMissile = Instantiate(MissilePrefab, spawn.position, Quaternion.identity);
 			ShootedMissile.GetComponent<Rigidbody>().AddForce (Vector3.forward * speed);
 			PlayerPrefs.SetInt("missile",PlayerPrefs.GetInt("missile")-1);
 			Destroy (ShootedMissile,destroyTime);

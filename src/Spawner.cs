@@ -59,11 +59,11 @@ public class Spawner : MonoBehaviour {
 				// Coins form one lane-aligned column, one unit apart in z, starting Distance ahead
 				// of the target.
 				coinsPos [i] = new Vector3 (coinsLeft, yPosition, zPositionObject.position.z + Distance+i);
-				GameObject coin = Instantiate (objects [0], coinsPos[i], Quaternion.identity)as GameObject;
+				GameObject coin = Instantiate (objects [0], coinsPos[i], Quaternion.identity);
 				coin.transform.parent = parentTransform;
 			}
 		} else {
-			GameObject spawned=Instantiate (objects [Random.Range (0, objects.Length)], new Vector3 (TracksPositions [Random.Range (0, TracksPositions.Length)], yPosition, zPositionObject.position.z + Distance), Quaternion.identity) as GameObject;
+			GameObject spawned=Instantiate (objects [Random.Range (0, objects.Length)], new Vector3 (TracksPositions [Random.Range (0, TracksPositions.Length)], yPosition, zPositionObject.position.z + Distance), Quaternion.identity);
 			spawned.transform.parent = parentTransform;
 			if(isTwoWay){
 				spawned.SendMessage("TwoWay");
